@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class LVLBtn : MonoBehaviour {
+
+	public void StartLVLBtn () {
+		Debug.Log ("level_" + transform.name);
+		// Uses the label text, not the object name; labels are one-based, names zero-based.
+		SceneManager.LoadScene ("level_" +  transform.GetChild(0).GetComponent<Text>().text);
+	}
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class MenuControl : MonoBehaviour {
+
+    public Rigidbody2D rb2d;
+
+    public Camera mainCamera;
+    public float acc = 10;
+    public float maxSpeed = 50;
+
+    // Use this for initialization
+    void Start()
+    {
+        rb2d = transform.GetChild(1).GetComponent<Rigidbody2D>();
+    }
+    void FixedUpdate()
+    {
+
+        float xMobile = Input.acceleration.x;
+        float yMobile = Input.acceleration.y;
+
+        if (xMobile * rb2d.velocity.x < maxSpeed)
+        {
+            rb2d.AddForce(Vector2.right * xMobile * acc);
+        }
+
+        if (Mathf.Abs(rb2d.velocity.x) > maxSpeed)
+        {
+            rb2d.velocity = new Vector2(Mathf.Sign(rb2d.velocity.x) * maxSpeed, rb2d.velocity.y);
+        }
+
+        if (yMobile * rb2d.velocity.y < maxSpeed)
+        {
+            rb2d.AddForce(Vector2.up * yMobile * acc);
+        }
+
+        if (Mathf.Abs(rb2d.velocity.y) > maxSpeed)
+        {
+            rb2d.velocity = new Vector2(rb2d.velocity.x, Mathf.Sign(rb2d.velocity.y) * maxSpeed);
+        }
+
+        mainCamera.transform.Rotate(yMobile / 3, -xMobile / 3, 0f);
+
+
+        
+    }
+}
