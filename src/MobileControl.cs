@@ -16,8 +16,8 @@ public class MobileControl : MonoBehaviour {
 
     void Update()
     {
-        GameControl.inst.data.distance += Vector3.Distance(transform.position, lastPosition)/60;
-        lastPosition = transform.position;
+        GameControl.inst.data.distance += Vector3.Distance(transform.GetChild(1).position, lastPosition)/60;
+        lastPosition = transform.GetChild(1).position;
     }
     void FixedUpdate()
     {

@@ -54,9 +54,8 @@ public class SaveData  : ISerializable{
 		levels = new List<Level>();
 
 		for (int i = 0; i < 5; i++) {
-			// highscore is left null here, so SetHighScore and HighScoreToString need it assigned
-			// before use.
-			levels.Add(new Level ());
+			// Each level starts with an empty high-score list, which SetHighScore and HighScoreToString use.
+			levels.Add(new Level { highscore = new List<ScoreEntry> () });
 		}
 	}
 
