@@ -11,10 +11,12 @@ public class HighScoreMenu : MonoBehaviour {
 	public void nextLVLBtn(){
 		GameControl.inst.gameData.nextLVL ();
 		Debug.Log("load"+GameControl.inst.gameData.currentLVL);
+		Time.timeScale = 1;
 		SceneManager.LoadScene("level_" + (GameControl.inst.gameData.currentLVL+1));
 	}
 	
 	public void mainMenuBtn(){
+		Time.timeScale = 1;
 		SceneManager.LoadScene ("Menu");
 	}
 

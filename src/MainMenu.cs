@@ -132,6 +132,7 @@ public class MainMenu : MonoBehaviour {
 		}
 	}
 	public void PlayBtn () {
+		GameControl.inst.gameData.currentLVL = 0;
 		SceneManager.LoadScene ("level_1");
 
 	}

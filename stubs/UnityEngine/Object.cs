@@ -67,7 +67,8 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelf = true, kept;
+        internal bool kept;
+        public bool activeSelf { get; internal set; } = true;
         public string tag = "Untagged";
         public Transform transform { get; }
 
