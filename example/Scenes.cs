@@ -77,10 +77,12 @@ public static class Scenes
         Transform pause = Part<Canvas>("PauseMenu", ui).transform;
         Part<Text>("LVLCount", pause);
         Part<Canvas>("MenuLVLSelection", pause);
-        Transform menuScores = Part<Canvas>("MenuHighScore", pause).transform;
-        Part<Text>("Result", menuScores);
-        Part<Text>("Table", menuScores);
-        Part<Canvas>("MenuOptions", pause);
+        // The pause menu's high-score and options canvases are stored hidden in the scene.
+        Canvas menuScores = Part<Canvas>("MenuHighScore", pause);
+        menuScores.enabled = false;
+        Part<Text>("Result", menuScores.transform);
+        Part<Text>("Table", menuScores.transform);
+        Part<Canvas>("MenuOptions", pause).enabled = false;
         Part<Canvas>("PauseMenuButtons", ui);
         Transform result = Part<HighScoreMenu>("HighScore", ui).transform;
         result.gameObject.AddComponent<Canvas>();

@@ -31,9 +31,11 @@ public class GameOverScreen : MonoBehaviour {
 	}
 
 	public void restartBtn(){
+		Time.timeScale = 1;
 		SceneManager.LoadScene (SceneManager.GetActiveScene().buildIndex);
 	}
 	public void mainMenuBtn(){
+		Time.timeScale = 1;
 		SceneManager.LoadScene ("Menu");
 	}
 }

@@ -38,6 +38,12 @@ public class Health : MonoBehaviour {
         player = this;
         velocityCap = 60;
 
+        // Each level starts a new run as GameControl.Init does: full health, the whole time, no
+        // distance, not over, and time flowing.
+        GameControl.inst.data = new PlayerData();
+        GameControl.inst.data.time = GameControl.inst.data.origTime;
+        Time.timeScale = 1;
+
         healthBarSlider.maxValue = GameControl.inst.data.origHP;
         healthBarSlider.value = GameControl.inst.data.origHP;
         
