@@ -23,7 +23,7 @@ public class ObjectMovement : MonoBehaviour {
         float xMobile = Input.acceleration.x;
         float yMobile = Input.acceleration.y;
 
-        if(GetComponent<Health>().blockedInput)
+        if(Health.player.blockedInput)
         {
             xMobile = 0;
             yMobile = 0;
