@@ -470,14 +470,14 @@ public class MenuCC : MonoBehaviour {
                 levelstart = levelselected;
             }
 
-            // In play-through mode text is not set here, so the Start button loads the scene name
-            // left from an earlier single-level pass, or a null name if none was set.
+            // Both modes start at levelstart: the Start button loads "scene" + levelstart, scene1
+            // at first.
             if (playthrough) {
                 tooltip = "Start New Game";
             } else {
                 tooltip = "Start Level " + levelstart;
-                text = "scene" + levelstart;
             }
+            text = "scene" + levelstart;
             Event disVDrawStart = Event.current;
             // define the area in which the "start" botton will be displayed
             Rect disVLabelDrawStart = new Rect(startX, startY + (bottonN - 1) * (bottonH + bottomgapH), bottonW, bottonH);

@@ -42,11 +42,11 @@ public static class Host
     public static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
     /// <summary>
-    /// A mouse click at the centre of the box that the last OnGUI pass drew with this text, then one frame.
+    /// A mouse click at the centre of the box that the last OnGUI pass drew with this text (and style), then one frame.
     /// </summary>
-    public static void Click(string text)
+    public static void Click(string text, string style = null)
     {
-        Rect r = GUI.boxes.First(b => b.text == text).rect;
+        Rect r = GUI.boxes.First(b => b.text == text && (style == null || b.style == style)).rect;
         Event.current = new Event { type = EventType.MouseDown, mousePosition = new Vector2(r.x + r.width / 2, r.y + r.height / 2) };
         Engine.Frame();
     }
