@@ -16,10 +16,10 @@ Engine.Frame();
 Show("Play pressed");
 
 Input.acceleration = new Vector3(1, 0, 0);
-for (int i = 0; i < 150; i++)
+for (int i = 0; i < 500; i++)
     Engine.Frame();
 Input.acceleration = new Vector3(0, 0, 0);
-Show("Tilted right for 3 s");
+Show("Tilted right for 10 s");
 
 GameObject body = GameObject.Find("body");
 body.SendMessage("OnCollisionEnter2D", new Collision2D {

@@ -38,8 +38,7 @@ public class Health : MonoBehaviour {
         player = this;
         velocityCap = 60;
 
-        // Each level starts a new run as GameControl.Init does: full health, the whole time, no
-        // distance, not over, and time flowing.
+        // Each level starts a new run, as GameControl.Init does.
         GameControl.inst.data = new PlayerData();
         GameControl.inst.data.time = GameControl.inst.data.origTime;
         Time.timeScale = 1;
