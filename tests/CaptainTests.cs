@@ -7,7 +7,7 @@ public class CaptainTests
 {
     static Objects Thing(Type type)
     {
-        Objects thing = Scenes.Part<Objects>("Thing");
+        Objects thing = Host.Make<Objects>();
         thing.objectType = type;
         return thing;
     }
@@ -108,7 +108,7 @@ public class CaptainTests
         Host.Open("level_1");
         Collider2D Trap(Traps.TrapTypes type)
         {
-            Traps trap = Scenes.Part<Traps>("Trap");
+            Traps trap = Host.Make<Traps>("Trap");
             trap.trapType = type;
             return trap.gameObject.AddComponent<Collider2D>();
         }

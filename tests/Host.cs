@@ -37,6 +37,11 @@ public static class Host
             Engine.Frame(seconds);
     }
 
+    /// <summary>
+    /// A new object holding a T, as the tests' own scenes need.
+    /// </summary>
+    public static T Make<T>(string name = "Thing") where T : Component, new() { return Scenes.Part<T>(name); }
+
     public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
     public static string Scene { get { return SceneManager.GetActiveScene().name; } }

@@ -6,8 +6,6 @@ using Xunit;
 
 public class MenuTests
 {
-    static T Make<T>() where T : Component, new() { return Scenes.Part<T>("Thing"); }
-
     static string Screen() { return string.Join("|", GUI.boxes.Select(b => b.text + ":" + b.style)); }
 
     static bool Framed(string text, string frame)
@@ -21,7 +19,7 @@ public class MenuTests
     {
         Host.Fresh();
         SceneManager.scenes.AddRange(new[] { "scene1", "scene7" });
-        MenuCC menu = Make<MenuCC>();
+        MenuCC menu = Host.Make<MenuCC>();
         menu.skin = new GUISkin();
         Object.DontDestroyOnLoad(menu.gameObject);
         Engine.Frame();
@@ -80,7 +78,7 @@ public class MenuTests
         SceneManager.scenes.Add("scene1");
         int loads = 0;
         SceneManager.sceneLoaded += scene => loads++;
-        Disclaimer disclaimer = Make<Disclaimer>();
+        Disclaimer disclaimer = Host.Make<Disclaimer>();
         disclaimer.skin = new GUISkin();
         Object.DontDestroyOnLoad(disclaimer.gameObject);
         Engine.Frame();
@@ -116,7 +114,7 @@ public class MenuTests
     public void TheDialogShowsOneLineAtATimeThenHides()
     {
         Host.Fresh();
-        DialogHandler dialog = Make<DialogHandler>();
+        DialogHandler dialog = Host.Make<DialogHandler>();
         dialog.textBox = new GameObject("Box");
         dialog.theText = dialog.textBox.AddComponent<Text>();
         dialog.textFile = new TextAsset { text = "Hello\nCaptain\nBye" };
@@ -135,7 +133,7 @@ public class MenuTests
     public void TheTypewriterAddsOneLetterEachPause()
     {
         Host.Fresh();
-        Text text = Make<Text>();
+        Text text = Host.Make<Text>();
         text.text = "Hi!";
         text.gameObject.AddComponent<Autotype>().letterPause = 0.1f;
         Engine.Frame(0.05f);
@@ -153,11 +151,11 @@ public class MenuTests
     {
         Host.Fresh();
         SceneManager.scenes.AddRange(new[] { "Next", "Crash", "Skip" });
-        LoadScreen load = Make<LoadScreen>();
+        LoadScreen load = Host.Make<LoadScreen>();
         (load.loadingTime, load.nextscene) = (2, "Next");
-        CrashedScreen crashed = Make<CrashedScreen>();
+        CrashedScreen crashed = Host.Make<CrashedScreen>();
         (crashed.loadingTime, crashed.nextscene) = (3, "Crash");
-        LoadingSkip skip = Make<LoadingSkip>();
+        LoadingSkip skip = Host.Make<LoadingSkip>();
         skip.nextscene = "Skip";
         Object.DontDestroyOnLoad(crashed.gameObject);
         Object.DontDestroyOnLoad(skip.gameObject);

@@ -3,8 +3,6 @@ using Xunit;
 
 public class WorldTests
 {
-    static T Make<T>(string name = "Thing") where T : Component, new() { return Scenes.Part<T>(name); }
-
     static void Touch(TouchPhase phase, float x, float y, float dx = 0, float dy = 0)
     {
         Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy) } };
@@ -14,7 +12,7 @@ public class WorldTests
     public void MovableObjectsFollowTiltUnlessTheCaptainIsBlocked()
     {
         Host.Open("level_1");
-        Objects crate = Make<Objects>();
+        Objects crate = Host.Make<Objects>();
         crate.objectType = Objects.ObjectTypes.Breakable;
         Rigidbody2D body = crate.gameObject.AddComponent<Rigidbody2D>();
         AudioSource sound = crate.gameObject.AddComponent<AudioSource>();
@@ -42,12 +40,12 @@ public class WorldTests
     public void ObjectsBendAndBreakUnderCollisions()
     {
         Host.Fresh();
-        Objects pipe = Make<Objects>("Pipe");
+        Objects pipe = Host.Make<Objects>("Pipe");
         pipe.objectType = Objects.ObjectTypes.Bendable;
         SpriteRenderer look = Scenes.Part<SpriteRenderer>("Look", pipe.transform);
         AudioSource[] sounds = { pipe.gameObject.AddComponent<AudioSource>(), pipe.gameObject.AddComponent<AudioSource>(), pipe.gameObject.AddComponent<AudioSource>() };
         pipe.gameObject.AddComponent<ObjectHealth>();
-        Objects rock = Make<Objects>("Rock");
+        Objects rock = Host.Make<Objects>("Rock");
         for (int i = 0; i < 3; i++) rock.gameObject.AddComponent<AudioSource>();
         rock.gameObject.AddComponent<ObjectHealth>();
         Engine.Frame();
@@ -71,7 +69,7 @@ public class WorldTests
     public void AirStreamsPushTheCaptain()
     {
         Host.Open("level_1");
-        AirStream stream = Make<AirStream>();
+        AirStream stream = Host.Make<AirStream>();
         (stream.xInput, stream.yInput) = (3, 4);
         stream.gameObject.SendMessage("OnTriggerStay2D", Host.Find<Collider2D>("Captain"));
         Assert.Equal(new Vector2(3, 4) * Time.deltaTime, Host.Find<MobileControl>("Captain").rb2d.velocity);
@@ -81,9 +79,9 @@ public class WorldTests
     public void DoorsOpenForThePlayerOnly()
     {
         Host.Fresh();
-        Animator animator = Make<Animator>("Door");
+        Animator animator = Host.Make<Animator>("Door");
         animator.gameObject.AddComponent<Doors>();
-        Collider2D player = Make<Collider2D>("Player"), rock = Make<Collider2D>("Rock");
+        Collider2D player = Host.Make<Collider2D>("Player"), rock = Host.Make<Collider2D>("Rock");
         player.gameObject.tag = "Player";
         animator.gameObject.SendMessage("OnTriggerEnter2D", rock);
         Assert.False(animator.GetBool("Open"));
@@ -98,7 +96,7 @@ public class WorldTests
     public void ASwipePushesOnce()
     {
         Host.Fresh();
-        Rigidbody2D body = Make<Rigidbody2D>();
+        Rigidbody2D body = Host.Make<Rigidbody2D>();
         body.gameObject.AddComponent<TouchControl>();
         Touch(TouchPhase.Began, 100, 100);
         Engine.Frame();
@@ -126,7 +124,7 @@ public class WorldTests
         Host.Fresh();
         Transform target = new GameObject("Target").transform;
         target.position = new Vector3(10, 0, 0);
-        Camera follower = Make<Camera>("Follower");
+        Camera follower = Host.Make<Camera>("Follower");
         follower.transform.position = new Vector3(0, 0, -10);
         follower.gameObject.AddComponent<CameraTarget>().target = target;
         Engine.Frame();
@@ -134,8 +132,8 @@ public class WorldTests
         Engine.Frame(0.1f);
         Assert.Equal(new Vector3(3, 0, -10).ToString(), follower.transform.position.ToString());
 
-        Camera shaken = Make<Camera>("Shaken");
-        CameraShake shake = Make<CameraShake>("Body");
+        Camera shaken = Host.Make<Camera>("Shaken");
+        CameraShake shake = Host.Make<CameraShake>("Body");
         shake.mainCamera = shaken;
         Engine.Frame();
         shake.gameObject.SendMessage("OnCollisionEnter2D", Host.Hit(null, 100, Vector2.up));
@@ -158,7 +156,7 @@ public class WorldTests
     public void TheMinimapZoomsWithAPinchAndMovesInsideTheMap()
     {
         Host.Fresh();
-        Camera zoom = Make<Camera>("Minimap");
+        Camera zoom = Host.Make<Camera>("Minimap");
         zoom.gameObject.AddComponent<MinimapCamera>();
         (zoom.orthographic, zoom.orthographicSize) = (true, 10);
         Input.touches = new[] { new Touch { position = new Vector2(0, 0) }, new Touch { position = new Vector2(100, 0), deltaPosition = new Vector2(20, 0) } };
@@ -174,7 +172,7 @@ public class WorldTests
         Engine.Frame();
         Assert.Equal(30, zoom.fieldOfView);
 
-        Camera map = Make<Camera>("Map");
+        Camera map = Host.Make<Camera>("Map");
         map.orthographicSize = 10;
         map.gameObject.AddComponent<MinimapCameraMove>();
         Touch(TouchPhase.Moved, 0, 0, 10, -20);
@@ -191,10 +189,10 @@ public class WorldTests
         Host.Fresh();
         Transform target = new GameObject("Target").transform;
         target.position = new Vector3(10, 0, 0);
-        TransparentWalls walls = Make<TransparentWalls>("Main Camera");
+        TransparentWalls walls = Host.Make<TransparentWalls>("Main Camera");
         walls.gameObject.AddComponent<Camera>();
         (walls.target, walls.transmat) = (target, new Material());
-        MeshRenderer wall = Make<MeshRenderer>("Wall");
+        MeshRenderer wall = Host.Make<MeshRenderer>("Wall");
         Material own = wall.material = new Material();
         wall.bounds = new Bounds(new Vector3(5, 0, 0), new Vector3(2, 2, 2));
         wall.gameObject.AddComponent<TurnVisible>();
@@ -214,7 +212,7 @@ public class WorldTests
     public void TheLightBlinks()
     {
         Host.Fresh();
-        Light light = Make<Light>();
+        Light light = Host.Make<Light>();
         light.gameObject.AddComponent<BlinkLight>();
         Engine.Frame(0.75f);
         Assert.Equal(8, light.intensity, 3);
@@ -226,7 +224,7 @@ public class WorldTests
     public void BloodDropsGoFiveToNineSecondsAfterTheyAppear()
     {
         Host.Fresh();
-        Blood drop = Make<Blood>();
+        Blood drop = Host.Make<Blood>();
         float gone = 0;
         while (drop != null && Time.time < 20)
         {
