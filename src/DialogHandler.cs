@@ -32,8 +32,8 @@ public class DialogHandler : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Return)){
 			currentLine ++;
 		}
-		// Advances once per frame while any touch is down, so a held touch skips several lines.
-		if(Input.touchCount >0){
+		// A touch advances one line when it begins, however long it is held.
+		if(Input.touchCount >0 && Input.GetTouch(0).phase == TouchPhase.Began){
 			currentLine ++;
 		}
 

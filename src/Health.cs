@@ -136,8 +136,8 @@ public class Health : MonoBehaviour {
             yield return new WaitForSeconds(Random.Range(lowerLimit, spawnTimeUpperLimit));
 
             Instantiate(blood[Random.Range(0, blood.Length)], new Vector2(transform.GetChild(1).position.x, transform.GetChild(1).position.y), Quaternion.identity);
-            spawnCheck = false;
         }
+        spawnCheck = false;
 
     }
 

@@ -25,6 +25,8 @@ public class MainMenu : MonoBehaviour {
 		credits = transform.FindChild ("Credits").GetComponent<Canvas> ();
 		story = transform.FindChild ("Story").GetComponent<Canvas> ();
 		instructions = transform.FindChild ("Instructions").GetComponent<Canvas> ();
+		// The last frame of a finished level can freeze time after the click that loads the menu.
+		Time.timeScale = 1;
 	
 		// With no cleared level, button 4 is both disabled and hidden.
 		if(GameControl.inst.gameData.clearedLVL<=0){

@@ -46,13 +46,12 @@ public class UIManager : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        // GetKey is true on every frame the key is held, so holding Escape toggles the menu each
-        // frame. The Cancel check below may also fire on the same frame, toggling it twice.
-        if (Input.GetKey(KeyCode.Escape)) {
+        // One press toggles once: Escape going down, or Cancel (bound to Escape) when Escape didn't.
+        if (Input.GetKeyDown(KeyCode.Escape)) {
             TogglePauseMenu();
         }
 
-        if (Input.GetButtonDown("Cancel")) {
+        else if (Input.GetButtonDown("Cancel")) {
             Debug.Log("escape");
             TogglePauseMenu();
         }

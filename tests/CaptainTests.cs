@@ -61,6 +61,7 @@ public class CaptainTests
     public void ASystemHitBlacksTheScreenForHalfASecondAndCostsFiveSeconds()
     {
         Host.Open("level_1");
+        GameControl.inst.data.hp = 2000;
         float time = GameControl.inst.data.time;
         Hit(Thing(Type.System).gameObject, 100);
         Assert.True(Health.player.blockedInput && Host.Find<Canvas>("ScreenError").enabled);
@@ -69,6 +70,9 @@ public class CaptainTests
         Assert.True(Health.player.blockedInput);
         Host.Frames(6);
         Assert.False(Health.player.blockedInput || Host.Find<Canvas>("ScreenError").enabled);
+        // Blood skipped while input was blocked drops again afterwards.
+        Host.Frames(200);
+        Assert.NotNull(GameObject.Find("Blood(Clone)"));
     }
 
     [Fact]

@@ -123,9 +123,14 @@ public class MenuTests
         Input.PressKey(KeyCode.Return);
         Host.Frames(2);
         Assert.Equal("Captain", dialog.theText.text);
-        Input.touches = new Touch[1];
+        Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+        Engine.Frame();
+        Input.touches = new[] { new Touch { phase = TouchPhase.Moved } };
         Host.Frames(2);
         Assert.Equal("Bye", dialog.theText.text);
+        Assert.True(dialog.textBox.activeSelf);
+        Input.PressKey(KeyCode.Return);
+        Engine.Frame();
         Assert.False(dialog.textBox.activeSelf);
     }
 

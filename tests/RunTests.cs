@@ -44,9 +44,10 @@ public class RunTests
         Assert.False(GameControl.inst.data.gameOver || UIManager.inst.gameOverScreen.enabled);
         Assert.Equal(10000, GameControl.inst.data.hp);
 
-        Time.timeScale = 0;
+        GameControl.inst.data.hp = 0;
+        Host.Frames(2);
         GameOverScreen.inst.mainMenuBtn();
-        Engine.Frame();
+        Host.Frames(2);
         Assert.Equal(("Menu", 1f), (Host.Scene, Time.timeScale));
     }
 
@@ -57,8 +58,13 @@ public class RunTests
         UIManager ui = UIManager.inst;
         Assert.All(new[] { "PauseMenu", "PauseMenuButtons", "GameOver", "HighScore", "MenuLVLSelection", "PlayerInput" }, n => Assert.False(Menu(n).enabled));
 
-        Input.PressKey(KeyCode.Escape);
-        Engine.Frame();
+        // One press of Escape, held 3 frames, with Cancel down on its first.
+        Input.PressButton("Cancel");
+        for (int i = 0; i < 3; i++)
+        {
+            Input.PressKey(KeyCode.Escape);
+            Engine.Frame();
+        }
         Assert.True(Menu("PauseMenu").enabled && Menu("PauseMenuButtons").enabled);
         Assert.Equal("Level: 1", Host.Find<Text>("LVLCount").text);
         Assert.False(ui.pauseBtn.gameObject.activeSelf);

@@ -78,7 +78,7 @@ namespace UnityEngine
             destroys.Clear();
             SceneManager.Forget();
             Application.Forget();
-            Input.Release();
+            Input.Release(true);
             Input.acceleration = new Vector3(0, 0, 0);
             Input.touches = new Touch[0];
             Input.axes.Clear();

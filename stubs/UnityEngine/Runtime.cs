@@ -21,18 +21,29 @@ namespace UnityEngine
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static readonly HashSet<string> buttons = new HashSet<string>();
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        static readonly HashSet<string> heldButtons = new HashSet<string>();
+        static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>();
 
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int index) { return touches[index]; }
-        public static bool GetButtonDown(string buttonName) { return buttons.Contains(buttonName); }
-        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
+        public static bool GetButtonDown(string buttonName) { return buttons.Contains(buttonName) && !heldButtons.Contains(buttonName); }
+        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !heldKeys.Contains(key); }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
         public static float GetAxisRaw(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0; }
 
         // The host presses a button or key for the next frame; it is released when the frame ends.
+        // One pressed on consecutive frames is held: GetKey is true on each of them, GetKeyDown and
+        // GetButtonDown only on the first.
         public static void PressButton(string buttonName) { buttons.Add(buttonName); }
         public static void PressKey(KeyCode key) { keys.Add(key); }
-        internal static void Release() { buttons.Clear(); keys.Clear(); }
+        internal static void Release(bool forget = false)
+        {
+            heldButtons.Clear();
+            heldKeys.Clear();
+            if (!forget) { heldButtons.UnionWith(buttons); heldKeys.UnionWith(keys); }
+            buttons.Clear();
+            keys.Clear();
+        }
     }
 
     public static class Debug
