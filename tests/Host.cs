@@ -56,6 +56,14 @@ public static class Host
         Engine.Frame();
     }
 
+    /// <summary>
+    /// One finger on the screen, in this phase, from the next frame on.
+    /// </summary>
+    public static void Touch(TouchPhase phase, float x, float y, float dx = 0, float dy = 0)
+    {
+        Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy) } };
+    }
+
     public static Collision2D Hit(GameObject other, float speed, Vector2 normal)
     {
         return new Collision2D { gameObject = other, relativeVelocity = new Vector2(speed, 0), contacts = new[] { new ContactPoint2D { normal = normal } } };

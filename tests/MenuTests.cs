@@ -123,9 +123,9 @@ public class MenuTests
         Input.PressKey(KeyCode.Return);
         Host.Frames(2);
         Assert.Equal("Captain", dialog.theText.text);
-        Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+        Host.Touch(TouchPhase.Began, 0, 0);
         Engine.Frame();
-        Input.touches = new[] { new Touch { phase = TouchPhase.Moved } };
+        Host.Touch(TouchPhase.Moved, 0, 0);
         Host.Frames(2);
         Assert.Equal("Bye", dialog.theText.text);
         Assert.True(dialog.textBox.activeSelf);

@@ -3,11 +3,6 @@ using Xunit;
 
 public class WorldTests
 {
-    static void Touch(TouchPhase phase, float x, float y, float dx = 0, float dy = 0)
-    {
-        Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy) } };
-    }
-
     [Fact]
     public void MovableObjectsFollowTiltUnlessTheCaptainIsBlocked()
     {
@@ -98,9 +93,9 @@ public class WorldTests
         Host.Fresh();
         Rigidbody2D body = Host.Make<Rigidbody2D>();
         body.gameObject.AddComponent<TouchControl>();
-        Touch(TouchPhase.Began, 100, 100);
+        Host.Touch(TouchPhase.Began, 100, 100);
         Engine.Frame();
-        Touch(TouchPhase.Ended, 150, 120);
+        Host.Touch(TouchPhase.Ended, 150, 120);
         Host.Frames(3);
         Assert.Equal(new Vector2(50, 20) * 200 * 0.02f, body.velocity);
     }
@@ -175,10 +170,10 @@ public class WorldTests
         Camera map = Host.Make<Camera>("Map");
         map.orthographicSize = 10;
         map.gameObject.AddComponent<MinimapCameraMove>();
-        Touch(TouchPhase.Moved, 0, 0, 10, -20);
+        Host.Touch(TouchPhase.Moved, 0, 0, 10, -20);
         Engine.Frame();
         Assert.Equal(new Vector3(-7, 14, 0).ToString(), map.transform.position.ToString());
-        Touch(TouchPhase.Moved, 0, 0, 100, 0);
+        Host.Touch(TouchPhase.Moved, 0, 0, 100, 0);
         Engine.Frame();
         Assert.Equal(-40, map.transform.position.x);
     }
