@@ -20,6 +20,7 @@ public class Collision : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
+        if (other.GetComponent<Traps>() == null) { return; }   // a door or air stream zone, not a trap
 
         if(transform.name == "body" && other.GetComponent<Traps>().trapType == Traps.TrapTypes.Hole)
         {
@@ -29,6 +30,7 @@ public class Collision : MonoBehaviour
     
     void OnTriggerStay2D(Collider2D other)
     {
+        if (other.GetComponent<Traps>() == null) { return; }
 
         if(other.GetComponent<Traps>().trapType == Traps.TrapTypes.Metal)
         {
@@ -45,7 +47,7 @@ public class Collision : MonoBehaviour
 
             prozAufsDungeon = extents.magnitude;
 
-            GameControl.inst.data.hp -= (int)((1 - Vector2.Distance(centerPosition, other.transform.position) / prozAufsDungeon) * damageoT);
+            GameControl.inst.data.hp -= (int)((1 - Vector2.Distance(centerPosition, transform.position) / prozAufsDungeon) * damageoT);
             Debug.Log(prozAufsDungeon);
             Debug.Log(prozAufsDungeon - Vector2.Distance(centerPosition, other.transform.InverseTransformPoint(transform.position)));
 

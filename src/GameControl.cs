@@ -1,6 +1,7 @@
 using System.Runtime.Serialization.Formatters.Binary; //binary formatter
 using UnityEngine;
 using System.IO;
+using System.Runtime.Serialization;
 
 
 public class GameControl : MonoBehaviour
@@ -67,8 +68,18 @@ public class GameControl : MonoBehaviour
             BinaryFormatter bf = new BinaryFormatter(); //used to Deserialization
             FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
             bf.Binder = new VersionDeserializationBinder();
-            gameData = (SaveData)bf.Deserialize(file);
-            file.Close();
+            try
+            {
+                gameData = (SaveData)bf.Deserialize(file);
+            }
+            catch (SerializationException)
+            {
+                // A corrupt or incompatible save: keep the new one.
+            }
+            finally
+            {
+                file.Close();
+            }
         }
 
     }

@@ -12,7 +12,7 @@ public class MinimapCameraMove : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		float cameraOrthHeight = GetComponent<Camera>().orthographicSize;
-		float cameraOrthWidth =  GetComponent<Camera>().orthographicSize;
+		float cameraOrthWidth =  GetComponent<Camera>().orthographicSize * GetComponent<Camera>().aspect;
 
 		minX = (cameraOrthWidth - (mapX / 2));
 		maxX = (mapX / 2 - cameraOrthWidth);

@@ -32,6 +32,7 @@ public class ObjectHealth : MonoBehaviour {
 
             objHealth *= 5;
         }
+        origObjHealth = objHealth;
 	}
 
     void ObjInteraction()                                               //This script is running codes associated with when an the hp of object is getting low
@@ -55,7 +56,7 @@ public class ObjectHealth : MonoBehaviour {
         ObjInteraction();
         if (objHealth < 1)
         {
-            crashSound.Play();
+            AudioSource.PlayClipAtPoint(crashSound.clip, transform.position);   // the object's own source goes with it
             Destroy(gameObject);
 
         }

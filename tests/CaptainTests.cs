@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -123,8 +124,18 @@ public class CaptainTests
 
         Collider2D flames = Trap(Traps.TrapTypes.Flames);
         flames.gameObject.AddComponent<SpriteRenderer>().bounds = new Bounds { center = new Vector3(2.5f, 0, 0), extents = new Vector3(3, 4, 0) };
+        flames.transform.position = new Vector3(2.5f, 0, 0);
         body.SendMessage("OnTriggerStay2D", flames);
         Assert.Equal(10000 - 10 - 5, data.hp);
+
+        // A trigger that is no trap, such as a door, is no error.
+        TextWriter console = System.Console.Error;
+        StringWriter errors = new StringWriter();
+        System.Console.SetError(errors);
+        body.SendMessage("OnTriggerEnter2D", Host.Make<Collider2D>("Door"));
+        body.SendMessage("OnTriggerStay2D", Host.Make<Collider2D>("Door"));
+        System.Console.SetError(console);
+        Assert.Empty(errors.ToString());
 
         GameObject.Find("head").SendMessage("OnTriggerEnter2D", Trap(Traps.TrapTypes.Hole));
         Assert.Equal(10000 - 15, data.hp);

@@ -37,6 +37,15 @@ public class ProgressTests
         Assert.Equal(1, data.levels[2].playcount);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(loaded.data.origTime, loaded.data.time);
+
+        // A corrupt save: a new one, time flowing, and the next save replaces the file.
+        File.WriteAllText(folder + "/playerInfo.dat", "not a save");
+        Engine.Reset();
+        Application.persistentDataPath = folder;
+        Time.timeScale = 0;
+        GameControl fresh = new GameObject("GameControl").AddComponent<GameControl>();
+        Assert.Equal((0, 1f), (fresh.gameData.clearedLVL, Time.timeScale));
+        fresh.gameData.SetHighScore(1);
     }
 
     [Fact]

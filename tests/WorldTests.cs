@@ -39,21 +39,23 @@ public class WorldTests
         pipe.objectType = Objects.ObjectTypes.Bendable;
         SpriteRenderer look = Scenes.Part<SpriteRenderer>("Look", pipe.transform);
         AudioSource[] sounds = { pipe.gameObject.AddComponent<AudioSource>(), pipe.gameObject.AddComponent<AudioSource>(), pipe.gameObject.AddComponent<AudioSource>() };
+        sounds[2].clip = new AudioClip();
         pipe.gameObject.AddComponent<ObjectHealth>();
         Objects rock = Host.Make<Objects>("Rock");
         for (int i = 0; i < 3; i++) rock.gameObject.AddComponent<AudioSource>();
         rock.gameObject.AddComponent<ObjectHealth>();
         Engine.Frame();
 
-        pipe.gameObject.SendMessage("OnCollisionEnter2D", Host.Hit(null, 4500, Vector2.up));
+        pipe.gameObject.SendMessage("OnCollisionEnter2D", Host.Hit(null, 2500, Vector2.up));
         Assert.Null(look.sprite);
         pipe.gameObject.SendMessage("OnCollisionEnter2D", Host.Hit(null, 1, Vector2.up));
         Assert.Equal(("Sprites/Bend/Pipe", true, false), (look.sprite.name, sounds[1].isPlaying, sounds[2].isPlaying));
-        pipe.gameObject.SendMessage("OnCollisionEnter2D", Host.Hit(null, 499, Vector2.up));
-        Assert.True(sounds[2].isPlaying);
+        pipe.gameObject.SendMessage("OnCollisionEnter2D", Host.Hit(null, 2499, Vector2.up));
         rock.gameObject.SendMessage("OnCollisionEnter2D", Host.Hit(null, 1999, Vector2.up));
         Engine.Frame();
         Assert.True(pipe == null);
+        AudioSource crash = GameObject.Find("One shot audio").GetComponent<AudioSource>();
+        Assert.Equal((sounds[2].clip, true), (crash.clip, crash.isPlaying));
         Assert.False(rock == null);
         rock.gameObject.SendMessage("OnCollisionEnter2D", Host.Hit(null, 1, Vector2.up));
         Engine.Frame();
@@ -175,7 +177,7 @@ public class WorldTests
         Assert.Equal(new Vector3(-7, 14, 0).ToString(), map.transform.position.ToString());
         Host.Touch(TouchPhase.Moved, 0, 0, 100, 0);
         Engine.Frame();
-        Assert.Equal(-40, map.transform.position.x);
+        Assert.Equal(10 * 16 / 9f - 50, map.transform.position.x, 3);
     }
 
     [Fact]

@@ -13,6 +13,7 @@ namespace UnityEngine
     {
         public bool orthographic;
         public float orthographicSize = 5, fieldOfView = 60;
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
     }
 
     public class Renderer : Component
@@ -28,7 +29,17 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool isPlaying;
+        public AudioClip clip;
         public void Play() { isPlaying = true; }
+
+        // Plays the clip on a new object of its own, which outlives the caller's.
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+            AudioSource source = new GameObject("One shot audio").AddComponent<AudioSource>();
+            source.transform.position = position;
+            source.clip = clip;
+            source.Play();
+        }
     }
 
     public class Animator : Behaviour
@@ -68,6 +79,7 @@ namespace UnityEngine
 
     public class TextAsset : Object { public string text; }
     public class Sprite : Object { }
+    public class AudioClip : Object { }
     public class Material : Object { }
     public class StateMachineBehaviour : Object { }
 
