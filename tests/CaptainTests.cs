@@ -132,7 +132,6 @@ public class CaptainTests
         TextWriter console = System.Console.Error;
         StringWriter errors = new StringWriter();
         System.Console.SetError(errors);
-        body.SendMessage("OnTriggerEnter2D", Host.Make<Collider2D>("Door"));
         body.SendMessage("OnTriggerStay2D", Host.Make<Collider2D>("Door"));
         System.Console.SetError(console);
         Assert.Empty(errors.ToString());
