@@ -43,13 +43,13 @@ public class Collision : MonoBehaviour
             Renderer colRenderer = other.GetComponent<Renderer>();
             Vector2 centerPosition = colRenderer.bounds.center;
             Vector2 extents = colRenderer.bounds.extents;
-            float prozAufsDungeon;
+            float flameReach;
 
-            prozAufsDungeon = extents.magnitude;
+            flameReach = extents.magnitude;
 
-            GameControl.inst.data.hp -= (int)((1 - Vector2.Distance(centerPosition, transform.position) / prozAufsDungeon) * damageoT);
-            Debug.Log(prozAufsDungeon);
-            Debug.Log(prozAufsDungeon - Vector2.Distance(centerPosition, other.transform.InverseTransformPoint(transform.position)));
+            GameControl.inst.data.hp -= (int)((1 - Vector2.Distance(centerPosition, transform.position) / flameReach) * damageoT);
+            Debug.Log(flameReach);
+            Debug.Log(flameReach - Vector2.Distance(centerPosition, other.transform.InverseTransformPoint(transform.position)));
 
         }
     }
